@@ -37,31 +37,28 @@ namespace Microsoft.Phone
                     return;
                 string[] words = line.Split(' ', 3);
                 string name = words.Length > 1 ? words[1] : "";
-                if (words[0] == "tap" && Shown<Button>(name) != null)
-                {
-                    if (!Do(Shown<Button>(name).OnClick))
-                        return;
-                }
-                else if (words[0] == "type" && Shown<TextBox>(name) != null)
-                {
-                    if (!Do(() => Type(Shown<TextBox>(name), words.Length > 2 ? words[2] : "")))
-                        return;
-                }
+                Button button = Shown<Button>(name);
+                TextBox box = Shown<TextBox>(name);
+                Action action;
+                if (words[0] == "tap" && button != null)
+                    action = button.OnClick;
+                else if (words[0] == "type" && box != null)
+                    action = () => Type(box, words.Length > 2 ? words[2] : "");
                 else if (words[0] == "back" && frame.CanGoBack)
-                {
-                    if (!Do(frame.GoBack))
-                        return;
-                }
+                    action = frame.GoBack;
                 else if (words[0] == "back")
                 {
                     service.Close();
                     output.WriteLine("app closed");
                     return;
                 }
-                else if (words[0] == "tap" || words[0] == "type")
-                    output.WriteLine("not on the screen: " + name);
                 else
-                    output.WriteLine("unknown command: " + line);
+                {
+                    output.WriteLine(words[0] == "tap" || words[0] == "type" ? "not on the screen: " + name : "unknown command: " + line);
+                    continue;
+                }
+                if (!Do(action))
+                    return;
             }
         }
 

@@ -131,7 +131,7 @@ namespace System.Windows.Input
         public InputScopeNameValue NameValue { get; set; }
     }
 
-    public enum InputScopeNameValue { Default, TelephoneNumber }
+    public enum InputScopeNameValue { TelephoneNumber }
 }
 
 namespace System.Windows.Media
