@@ -34,6 +34,7 @@ namespace Competition24
         private int halfWidth = 239;
         private int fullWidth = 480;
         private bool isFinish = false;
+        private bool isStarted = false;
 
         /// <summary>
         /// Restores the four-player layout and zeroes all scores and the round counter, so the
@@ -71,8 +72,8 @@ namespace Competition24
         }
 
         /// <summary>
-        /// Every arrival on this page starts a fresh game from the query string, including a return
-        /// via Back.
+        /// The first arrival on this page starts a fresh game from the query string; a return, as
+        /// from another app, keeps the game under way.
         /// </summary>
         protected override void OnNavigatedTo(NavigationEventArgs e)
         {
@@ -84,6 +85,9 @@ namespace Competition24
                 return;
             }
             base.OnNavigatedTo(e);
+            if (isStarted == true)
+                return;
+            isStarted = true;
             string playerNoInput, roundNoInput;
 
             if (NavigationContext.QueryString.TryGetValue("playerNo", out playerNoInput) && NavigationContext.QueryString.TryGetValue("roundNo", out roundNoInput))

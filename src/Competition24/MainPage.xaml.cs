@@ -77,10 +77,11 @@ namespace Competition24
         /// </summary>
         private void RoundNoTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (RoundNoTextBox.Text.Trim().Length > 0)
+            int parsed;
+            // A number beyond Int32 range, like an empty field, leaves roundNo at its last value.
+            if (int.TryParse(RoundNoTextBox.Text.Trim(), out parsed))
             {
-                // Parse throws if the text is not a whole number in Int32 range.
-                roundNo = int.Parse(RoundNoTextBox.Text.Trim());
+                roundNo = parsed;
             }
 
         }

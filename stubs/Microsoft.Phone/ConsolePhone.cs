@@ -1,5 +1,5 @@
 // Stand-in for the handset: runs a phone app on a console. It prints what the screen shows
-// after every command and takes one command a line: tap NAME, type NAME TEXT, back.
+// after every command and takes one command a line: tap NAME, type NAME TEXT, back, switch.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,6 +44,8 @@ namespace Microsoft.Phone
                     action = button.OnClick;
                 else if (words[0] == "type" && box != null)
                     action = () => Type(box, words.Length > 2 ? words[2] : "");
+                else if (words[0] == "switch")
+                    action = () => { service.SwitchAway(); frame.Resume(); };
                 else if (words[0] == "back" && frame.CanGoBack)
                     action = frame.GoBack;
                 else if (words[0] == "back")
@@ -92,14 +94,14 @@ namespace Microsoft.Phone
         }
 
         /// <summary>
-        /// Presses a key for each character: digits are NumPad0 to NumPad9 and '<' is Back. A key
-        /// left unhandled edits the text.
+        /// Presses a key for each character: digits are D0 to D9, as the on-screen keyboard sends
+        /// them, and '<' is Back. A key left unhandled edits the text.
         /// </summary>
         private static void Type(TextBox box, string text)
         {
             foreach (char c in text)
             {
-                Key key = c >= '0' && c <= '9' ? Key.NumPad0 + (c - '0') : c == '<' ? Key.Back : Key.Unknown;
+                Key key = c >= '0' && c <= '9' ? Key.D0 + (c - '0') : c == '<' ? Key.Back : Key.Unknown;
                 KeyEventArgs e = new KeyEventArgs(key);
                 box.OnKeyDown(e);
                 if (e.Handled)

@@ -77,6 +77,14 @@ namespace Microsoft.Phone.Controls
             Show(backStack.Pop());
         }
 
+        /// <summary>
+        /// Shows the current page again, the same instance, as on a return from another app.
+        /// </summary>
+        internal void Resume()
+        {
+            Show(current);
+        }
+
         private void Show(NavigationEventArgs e)
         {
             current = e;
@@ -101,6 +109,14 @@ namespace Microsoft.Phone.Shell
         {
             if (Launching != null)
                 Launching(this, new LaunchingEventArgs());
+        }
+
+        internal void SwitchAway()
+        {
+            if (Deactivated != null)
+                Deactivated(this, new DeactivatedEventArgs());
+            if (Activated != null)
+                Activated(this, new ActivatedEventArgs());
         }
 
         internal void Close()

@@ -108,7 +108,7 @@ namespace System.Windows.Controls
 
 namespace System.Windows.Input
 {
-    public enum Key { None, Back, NumPad0, NumPad1, NumPad2, NumPad3, NumPad4, NumPad5, NumPad6, NumPad7, NumPad8, NumPad9, Unknown }
+    public enum Key { None, Back, D0, D1, D2, D3, D4, D5, D6, D7, D8, D9, NumPad0, NumPad1, NumPad2, NumPad3, NumPad4, NumPad5, NumPad6, NumPad7, NumPad8, NumPad9, Unknown }
 
     public class KeyEventArgs : RoutedEventArgs
     {

@@ -84,9 +84,9 @@ namespace Competition24.Tests
         }
 
         [Fact]
-        public void OkScoresTheTappedPlayerAndCancelScoresNobody()
+        public void OkScoresTheTappedPlayerAndCancelScoresNobodyAndASwitchKeepsTheGame()
         {
-            Play("tap StartButton", "tap button2", "ok", "tap button1", "cancel", "tap button3");
+            Play("tap StartButton", "tap button2", "ok", "switch", "tap button1", "cancel", "tap button3");
             Assert.Contains("[报出你的解法] 是否回答正确？ (ok/cancel)", output);
             Assert.Contains("not on the screen: button3", output);
             string game = Screen("GamePage");
@@ -132,14 +132,10 @@ namespace Competition24.Tests
         }
 
         [Fact]
-        public void RoundsBeyondInt32AreLeftUnhandledAndEndTheApp()
+        public void RoundsBeyondInt32KeepTheLastNumber()
         {
-            ApplicationUnhandledExceptionEventArgs raised = null;
-            app.UnhandledException += (sender, e) => raised = e;
             Play("type RoundNoTextBox 999999999", "tap StartButton");
-            Assert.IsType<OverflowException>(raised.ExceptionObject);
-            Assert.False(raised.Handled);
-            Assert.DoesNotContain("GamePage", output);
+            Assert.Contains("StatusTextBlock: 当前为第1局，总共1099999999局", Screen("GamePage"));
         }
 
         [Fact]

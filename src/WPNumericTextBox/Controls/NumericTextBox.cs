@@ -34,6 +34,16 @@ namespace WPNumericTextBox.Controls
 
         private readonly Key[] numeric = new Key[]{
             Key.Back,
+            Key.D0,
+            Key.D1,
+            Key.D2,
+            Key.D3,
+            Key.D4,
+            Key.D5,
+            Key.D6,
+            Key.D7,
+            Key.D8,
+            Key.D9,
             Key.NumPad0,
             Key.NumPad1,
             Key.NumPad2,
